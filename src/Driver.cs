@@ -31,9 +31,8 @@ namespace Garravio.WyvernClient.TextMode
                 {
                     _client.ProcessServerMessages();
                     Console.Write("Enter Command: ");
-                    // At end of input ReadLine returns null and Trim throws, which the catch below
-                    // reports.
-                    string command = Console.ReadLine().Trim();
+                    string command = Console.ReadLine()?.Trim();
+                    if (command == null) break;
                     _client.SendCommand(command);
                     System.Threading.Thread.Sleep(100);
                 }
