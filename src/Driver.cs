@@ -18,22 +18,22 @@ namespace Garravio.WyvernClient.TextMode
 
             try
             {
-                Client _client = new Client(null);
+                Client client = new Client(null);
 
                 Console.Write("Enter Userid: ");
                 string userId = Console.ReadLine().Trim();
                 Console.Write("Enter Password: ");
                 string password = Console.ReadLine().Trim();
 
-                _client.Connect(userId, password);
+                client.Connect(userId, password);
                 // ReadLine blocks, so server messages are handled only once per entered command.
-                while (_client.State == ClientState.Connected)
+                while (client.State == ClientState.Connected)
                 {
-                    _client.ProcessServerMessages();
+                    client.ProcessServerMessages();
                     Console.Write("Enter Command: ");
                     string command = Console.ReadLine()?.Trim();
                     if (command == null) break;
-                    _client.SendCommand(command);
+                    client.SendCommand(command);
                     System.Threading.Thread.Sleep(100);
                 }
             }
